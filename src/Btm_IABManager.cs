@@ -251,8 +251,8 @@ public class Btm_IABManager : MonoBehaviour
     {
         if (indexxZeroBased > -1 && indexxZeroBased < GameConfigs2018.mee.inappIds_All.Length)
         {
-            Debug.Log("AlreadyBoughtFromGame=" + GameConfigs2018.mee.inappIds_Buy_OneTimeOnly[indexxZeroBased]);
-            if (PlayerPrefs.HasKey(GameConfigs2018.mee.inappIds_Buy_OneTimeOnly[indexxZeroBased] + "onetime")){
+            Debug.Log("AlreadyBoughtFromGame=" + GameConfigs2018.mee.inappIds_All[indexxZeroBased]);
+            if (PlayerPrefs.HasKey(GameConfigs2018.mee.inappIds_All[indexxZeroBased] + "onetime")){
                 var dicTemp = new Dictionary<string, object>();
                 GooglePurchase tempPurcg = new GooglePurchase(dicTemp);
                 tempPurcg.productId = GameConfigs2018.mee.inappIds_All[indexxZeroBased];

@@ -1,0 +1,7 @@
+public enum AdsPageType
+{
+    none,
+    menu,
+    ingame,
+    lc
+}
