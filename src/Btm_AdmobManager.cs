@@ -182,6 +182,8 @@ public class Btm_AdmobManager : MonoBehaviour
         if (mee.interstitial == null ||
             (mee.interstitial != null && !mee.interstitial.IsLoaded()))
         {
+            if (mee.interstitial != null)
+                mee.interstitial.Destroy();
              mee.interstitial = new InterstitialAd(adMobID);
 
 
@@ -209,8 +211,9 @@ public class Btm_AdmobManager : MonoBehaviour
         if(GameConfigs2018.currentPageType!= AdsPageType.ingame && needAutoInterstitial!= AdsPageType.none)
         {
             Debug.Log("Auto Interstital balutm..!");
+            AdsPageType page = needAutoInterstitial;
             needAutoInterstitial = AdsPageType.none;
-            GameConfigs2018.mee.showRotationAds(GameConfigs2018.currentLevel, needAutoInterstitial, false);
+            GameConfigs2018.mee.showRotationAds(GameConfigs2018.currentLevel, page, false);
         }
     }
 

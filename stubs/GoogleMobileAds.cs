@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads SDK (an ad service, not rebuilt): a load ends on the next frame, loaded, or failed
-// when the ad unit id is empty; showing a loaded ad raises its events and uses it up.
+// when the ad unit id is empty; showing a loaded ad raises its events and uses it up. A destroyed ad raises nothing more.
 using System;
 using UnityEngine;
 
@@ -23,11 +23,13 @@ namespace GoogleMobileAds.Api
     public class FullScreenAd
     {
         bool loaded;
+        protected bool destroyed;
         public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
         protected void Load(string adUnitId) => Frame.Next(() =>
         {
+            if (destroyed) return;
             if (string.IsNullOrEmpty(adUnitId))
             {
                 OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "Invalid request: no ad unit id" });
@@ -62,6 +64,12 @@ namespace GoogleMobileAds.Api
         }
 
         public void LoadAd(AdRequest request) => Load(adUnitId);
+
+        public void Destroy()
+        {
+            destroyed = true;
+            Debug.Log("InterstitialAd destroyed");
+        }
     }
 
     public class RewardBasedVideoAd : FullScreenAd

@@ -31,6 +31,18 @@ public class AdsTests : GameTest
     }
 
     [Fact]
+    public void APageThatAsksBeforeTheMenuAdHasLoadedGetsItsOwnAdOnceLoaded()
+    {
+        ExampleScene.Build();
+        Program.Tap("LevelCompletePage onClickThis");
+        Assert.Contains("Answers content view: AI lc opened_ai", Log);
+
+        Frame.Step();
+        Assert.Equal(2, Occurrences("Toast: admob requested."));
+        Assert.False(Btm_AdmobManager.isAdmobFullScreenLoaded());
+    }
+
+    [Fact]
     public void RewardedVideoShowsWhenLoadedOrLoadsBehindTheLoadingObject()
     {
         ExampleScene.Build();
