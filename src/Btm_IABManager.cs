@@ -210,7 +210,7 @@ public class Btm_IABManager : MonoBehaviour
 
         if (response == -1005 || error.Contains("User cancelled"))
         {
-           Debug.Log("tempBuingThis="+ tempBuingThis+ " GameConfigs2018.mee.inappIds_All[5]"+ GameConfigs2018.mee.inappIds_All[5]);
+           Debug.Log("tempBuingThis="+ tempBuingThis+ " GameConfigs2018.mee.inappIds_All[5]"+ GameConfigs2018.mee.inappIds_All[CallBAcksVideoInapps.CharacterUnlockIDIndex]);
             if (tempBuingThis==GameConfigs2018.mee.inappIds_All[CallBAcksVideoInapps.CharacterUnlockIDIndex])
             {
                 tempBuingThis = extraPaymentID;
