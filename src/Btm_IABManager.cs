@@ -253,12 +253,11 @@ public class Btm_IABManager : MonoBehaviour
         {
             Debug.Log("AlreadyBoughtFromGame=" + GameConfigs2018.mee.inappIds_All[indexxZeroBased]);
             if (PlayerPrefs.HasKey(GameConfigs2018.mee.inappIds_All[indexxZeroBased] + "onetime")){
-                var dicTemp = new Dictionary<string, object>();
-                GooglePurchase tempPurcg = new GooglePurchase(dicTemp);
-                tempPurcg.productId = GameConfigs2018.mee.inappIds_All[indexxZeroBased];
-                PlayerPrefs.SetInt(tempPurcg.productId + "given", 1);
+                GooglePurchase purchase = new GooglePurchase(new Dictionary<string, object>());
+                purchase.productId = GameConfigs2018.mee.inappIds_All[indexxZeroBased];
+                PlayerPrefs.SetInt(purchase.productId + "given", 1);
                 GameConfigs2018.fromPromo = true;
-                mee.SendMessage("InappSuccessCallBacks", tempPurcg);
+                mee.SendMessage("InappSuccessCallBacks", purchase);
 
             }
 
