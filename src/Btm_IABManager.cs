@@ -141,22 +141,22 @@ public class Btm_IABManager : MonoBehaviour
             PlayerPrefs.SetString(skuinfo.productId + "amount", skuinfo.priceAmountMicros.ToString());
         }
 
-        foreach (GooglePurchase ds in purchases)
+        foreach (GooglePurchase purchase in purchases)
         {
-            if (PlayerPrefs.HasKey(ds.productId + "onetime"))
+            if (PlayerPrefs.HasKey(purchase.productId + "onetime"))
             {
-               if (!PlayerPrefs.HasKey(ds.productId + "given")){
+               if (!PlayerPrefs.HasKey(purchase.productId + "given")){
                     Btm_Utils2018.jarToast("Purchase restored..!");
-                    purchaseSucceededEvent(ds);
+                    purchaseSucceededEvent(purchase);
                 }
 
-                InappButtonLocker.lockMyButton(ds.productId);
+                InappButtonLocker.lockMyButton(purchase.productId);
             }
             else
             {
-                Btm_Utils2018.jarToast("last time failed consumable try again \n " + ds.productId, true, false);
-                temppurchaseToconsume = ds;
-                GoogleIAB.consumeProduct(ds.productId);
+                Btm_Utils2018.jarToast("last time failed consumable try again \n " + purchase.productId, true, false);
+                temppurchaseToconsume = purchase;
+                GoogleIAB.consumeProduct(purchase.productId);
             }
 
 
