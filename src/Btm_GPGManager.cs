@@ -132,22 +132,22 @@ public class Btm_GPGManager : MonoBehaviour
 
         try
         {
-            int tempvalue = System.Array.IndexOf(mee.unlockAchievementsInThisLevel, currentLevel);
-            if (tempvalue != -1)
+            int achievementIndex = System.Array.IndexOf(mee.unlockAchievementsInThisLevel, currentLevel);
+            if (achievementIndex != -1)
             {
 
                 if (Social.localUser.authenticated)
                 {
                     
-                    Social.ReportProgress(allAchievements[tempvalue],
+                    Social.ReportProgress(allAchievements[achievementIndex],
                         100, (bool success) => {
                             // handle success or failure
-                            Btm_Utils2018.jarToast("Acheivement Unlocked=" + success + " id=" + allAchievements[tempvalue], true, false);
+                            Btm_Utils2018.jarToast("Acheivement Unlocked=" + success + " id=" + allAchievements[achievementIndex], true, false);
                         });
                 }
                 else
                 {
-                    Btm_Utils2018.jarToast("Google Play Not signed in Ach=" + tempvalue, true, false);
+                    Btm_Utils2018.jarToast("Google Play Not signed in Ach=" + achievementIndex, true, false);
                 }
 
 
